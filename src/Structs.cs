@@ -62,3 +62,9 @@ public class Structs : Singleton<Structs>
 	}
 
 }
+
+public enum StartSpace { Blue, Green, Red, Yellow, Center }
+
+public enum StartSpaceStatus { CPU, User, None }
+
+public enum PawnStatus { StartSpace, Running, Home, Finish }

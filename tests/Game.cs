@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the program as Main does, on a fresh run (its own PlayerPrefs file unless one is given),
+// and plays a player's commands.
+public static class Game
+{
+    public static StringWriter Output;
+
+    public static string Start(string playerPrefsFile = null)
+    {
+        Host.Reset();
+        foreach (Type t in typeof(Config).Assembly.GetTypes())
+            if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+                t.BaseType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        UISoundManager.Instance = null;
+        Admob.AdmobManager.Instance = null;
+        Output = new StringWriter();
+        Console.SetOut(Output);
+        string file = playerPrefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        Program.Start(file);
+        return file;
+    }
+
+    public static string Do(params string[] lines)
+    {
+        int from = Output.GetStringBuilder().Length;
+        foreach (string line in lines) Commands.Run(line, Output);
+        return Output.ToString().Substring(from);
+    }
+
+    public static GameObject Obj(string name, int index = 0) { return Host.Find(name, index); }
+    public static T Get<T>(string name, int index = 0) { return Host.Find(name, index).GetComponent<T>(); }
+}
