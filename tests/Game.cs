@@ -34,6 +34,17 @@ public static class Game
         return Output.ToString().Substring(from);
     }
 
+    // Plays frames until the condition holds; false if it did not within that many game seconds.
+    public static bool WaitUntil(Func<bool> condition, float seconds = 120)
+    {
+        for (float t = 0; t < seconds; t += Commands.FrameTime)
+        {
+            if (condition()) return true;
+            Host.Frame(Commands.FrameTime);
+        }
+        return condition();
+    }
+
     public static GameObject Obj(string name, int index = 0) { return Host.Find(name, index); }
     public static T Get<T>(string name, int index = 0) { return Host.Find(name, index).GetComponent<T>(); }
 }

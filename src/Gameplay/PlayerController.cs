@@ -57,8 +57,8 @@ namespace Gameplay
 
         {
 
-			// Sides with status None are played entirely automatically.
-			if (startSpaceStatus == StartSpaceStatus.None)
+			// CPU sides are played entirely automatically.
+			if (startSpaceStatus == StartSpaceStatus.CPU)
 
 			{
 
