@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Gameplay;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,46 @@ public static class Game
             Host.Frame(Commands.FrameTime);
         }
         return condition();
+    }
+
+    // A saved game, set up by the test and continued from the menu in a new run, with the test
+    // panel's fixed dice on. Pawns start in their start spaces.
+    public static void Continue(StartSpaceStatus[] seats, StartSpace turn, int dice, int pawns, Action<GameSaveData> setUp = null)
+    {
+        string prefs = Start();
+        GameSaveData save = SaveGameManager.Instance.gameSaveData;
+        save.startSpaceStatus = seats;
+        save.currentTurnStartSpace = (int)turn;
+        save.NumberOfDice = dice;
+        save.NumberOfPawn = pawns;
+        foreach (var side in save.pawnCurrentStep)
+            for (int i = 0; i < side.Count; i++) side[i] = -1;
+        if (setUp != null) setUp(save);
+        SaveGameManager.Instance.WriteGameData();
+        Start(prefs);
+        Do("click Continue", "click Fake");
+    }
+
+    public static PawnController Pawn(StartSpace side, int index) { return PlayerManager.Instance.playerControllers[(int)side].pawnControllers[index]; }
+
+    public static bool WaitTurn(StartSpace side)
+    {
+        return WaitUntil(() => PlayerManager.Instance.indexCurrentPlayerStartSpace == (int)side && DiccingButtonController.Instance.active && !DiceManager.Instance.dicesAreDiccing);
+    }
+
+    // The player shakes the phone with the test panel's dice set to these faces, and the result is
+    // worked out (a roll takes about seven game seconds; a turn that passes leaves no mark).
+    public static void Roll(int face1, int face2 = 1)
+    {
+        Do("slide Slider1 " + face1, "slide Slider2 " + face2);
+        float end = Time.time + 8;
+        Do("shake");
+        WaitUntil(() => DiceManager.Instance.dicesMovedToCenter || Time.time > end);
+    }
+
+    public static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).sqrMagnitude < 1e-6f, "expected " + expected + ", was " + actual);
     }
 
     public static GameObject Obj(string name, int index = 0) { return Host.Find(name, index); }
