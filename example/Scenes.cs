@@ -49,25 +49,8 @@ public static class Scenes
         Clickable<MoregameButtonController>("MoreGames", group1);
         Clickable<FacebookButtonController>("Facebook", group1);
 
-        ToggleGroupController dice = Obj("DiceGroup", group2).AddComponent<ToggleGroupController>();
-        List<ToggleMemberController> diceMembers = new List<ToggleMemberController>();
-        for (int i = 0; i < 2; i++)
-        {
-            SelectDiceController choice = Obj("Dice" + (i + 1), dice.gameObject).AddComponent<SelectDiceController>();
-            choice.id = i;
-            diceMembers.Add(Member(choice, dice));
-        }
-        Set(dice, "listMember", diceMembers);
-
-        ToggleGroupController pawns = Obj("PawnGroup", group2).AddComponent<ToggleGroupController>();
-        List<ToggleMemberController> pawnMembers = new List<ToggleMemberController>();
-        for (int i = 0; i < 4; i++)
-        {
-            SelectPawnController choice = Obj("Pawn" + (i + 1), pawns.gameObject).AddComponent<SelectPawnController>();
-            choice.id = i;
-            pawnMembers.Add(Member(choice, pawns));
-        }
-        Set(pawns, "listMember", pawnMembers);
+        Choices<SelectDiceController>("DiceGroup", "Dice", 2, group2, (c, id) => c.id = id);
+        Choices<SelectPawnController>("PawnGroup", "Pawn", 4, group2, (c, id) => c.id = id);
 
         SelectStartStapceStatusManager seats = Obj("Seats", group2).AddComponent<SelectStartStapceStatusManager>();
         for (int i = 0; i < 4; i++)
@@ -233,6 +216,20 @@ public static class Scenes
         T controller = Obj(name, parent).AddComponent<T>();
         OnClick(controller.gameObject, controller.OnClick);
         return controller;
+    }
+
+    // A toggle group of choices PREFIX1..PREFIXn, ids from 0.
+    static void Choices<T>(string name, string prefix, int count, GameObject parent, Action<T, int> setId) where T : ButtonController
+    {
+        ToggleGroupController group = Obj(name, parent).AddComponent<ToggleGroupController>();
+        List<ToggleMemberController> members = new List<ToggleMemberController>();
+        for (int i = 0; i < count; i++)
+        {
+            T choice = Obj(prefix + (i + 1), group.gameObject).AddComponent<T>();
+            setId(choice, i);
+            members.Add(Member(choice, group));
+        }
+        Set(group, "listMember", members);
     }
 
     static ToggleMemberController Member(ButtonController choice, ToggleGroupController group)
