@@ -45,6 +45,8 @@ public class MatchTests
         Assert.Equal(1, PlayerManager.Instance.indexCurrentPlayerStartSpace);
         Game.Do("slide Slider1 3");
         Assert.True(Game.WaitUntil(() => PlayerManager.Instance.indexCurrentPlayerStartSpace == 3));
+        Game.Do("key Escape");
+        Assert.NotNull(Game.Obj("BackPopup"));
     }
 
     [Fact]

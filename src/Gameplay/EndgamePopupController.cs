@@ -61,6 +61,7 @@ namespace Gameplay
 
 		public override void Close()
 		{
+			base.Close();
 			AdmobManager.Instance.SetUserActive();
 			gameObject.SetActive(false);
 		}
