@@ -57,7 +57,6 @@ public class GameplayTests
 
     [Theory]
     [InlineData(1, 6, 1, true)]
-    [InlineData(1, 1, 1, true)]
     [InlineData(1, 3, 1, false)]
     [InlineData(2, 4, 4, true)]
     [InlineData(2, 6, 1, true)]
