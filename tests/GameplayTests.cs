@@ -55,6 +55,32 @@ public class GameplayTests
         Game.Near((Vector3)GameBoardParameter.Instance.GetDicePosition(StartSpace.Center), Game.Obj("Dice").transform.position);
     }
 
+    [Fact]
+    public void BoardStepsWrapRoundTheRingAndRunUpTheHomeColumns()
+    {
+        Game.Continue(new[] { U, C, N, C }, StartSpace.Blue, 1, 1, save =>
+        {
+            save.pawnCurrentStep[0][0] = 55; save.pawnStatus[0][0] = PawnStatus.Running;
+            save.pawnCurrentStep[1][0] = 42; save.pawnStatus[1][0] = PawnStatus.Running;
+            save.pawnCurrentStep[3][0] = 20; save.pawnStatus[3][0] = PawnStatus.Running;
+        });
+        GameBoardParameter board = GameBoardParameter.Instance;
+        Assert.Equal(6, Game.Pawn(StartSpace.Yellow, 0).WorldStep);
+        Assert.Equal(board.pathPositions[6], board.GetPosition(StartSpace.Yellow, 20));
+        Assert.Equal(board.pathPositions[14], board.GetPosition(StartSpace.Green, 0));
+        Assert.True(board.CheckPawnsWillEquarWorldStep(Game.Pawn(StartSpace.Blue, 0), Game.Pawn(StartSpace.Green, 0)));
+        Assert.False(board.CheckPawnsWillEquarWorldStep(Game.Pawn(StartSpace.Green, 0), Game.Pawn(StartSpace.Blue, 0)));
+        foreach (StartSpace side in new[] { StartSpace.Blue, StartSpace.Green, StartSpace.Red, StartSpace.Yellow })
+        {
+            Assert.Equal(board.pathPositions[(int)side * 14], board.GetPosition(side, 0));
+            for (int step = 56; step < 61; step++)
+                Assert.True(((Vector3)board.GetPosition(side, step + 1)).sqrMagnitude < ((Vector3)board.GetPosition(side, step)).sqrMagnitude);
+        }
+        int from = Game.Output.GetStringBuilder().Length;
+        Assert.Equal(Vector2.zero, board.GetPosition(StartSpace.Blue, 80));
+        Assert.Contains("Step path out of range!", Game.Output.ToString().Substring(from));
+    }
+
     [Theory]
     [InlineData(1, 6, 1, true)]
     [InlineData(1, 3, 1, false)]
@@ -103,6 +129,23 @@ public class GameplayTests
     }
 
     [Fact]
+    public void WithNoMoveABonusRollsAgainAndNoPawnEntersOntoAnOwnPawn()
+    {
+        // Blue's running pawn stands on its entry square; Green's pawn at 45 blocks world square 3.
+        Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 2, save =>
+        {
+            save.pawnCurrentStep[0][0] = 0; save.pawnStatus[0][0] = PawnStatus.Running;
+            save.pawnCurrentStep[1][0] = 45; save.pawnStatus[1][0] = PawnStatus.Running;
+        });
+        Assert.True(Game.WaitTurn(StartSpace.Blue));
+        Game.Roll(6);
+        Assert.False(Game.Pawn(StartSpace.Blue, 0).arrow.activeSelf);
+        Assert.False(Game.Pawn(StartSpace.Blue, 1).arrow.activeSelf);
+        Assert.True(Game.WaitTurn(StartSpace.Blue));
+        Assert.Equal(45, Game.Pawn(StartSpace.Green, 0).currentStep);
+    }
+
+    [Fact]
     public void LandingOnARivalSendsItBackToItsStartSpot()
     {
         Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 1, save =>
@@ -119,5 +162,27 @@ public class GameplayTests
         Game.Near((Vector3)(GameBoardParameter.Instance.GetPawnPosition(StartSpace.Green, 0) + new Vector2(0, -0.35f)), green.transform.position);
         Assert.DoesNotContain(green, PawnManager.Instance.pawnsRunning);
         Assert.Equal(12, Game.Pawn(StartSpace.Blue, 0).currentStep);
+    }
+
+    [Fact]
+    public void EnteringCapturesARivalOnTheEntrySquareButStepsIntoTheHomeColumnDoNot()
+    {
+        // Green's pawn at 42 stands on Blue's entry square, world square 0, one past Blue's 55.
+        Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 2, save =>
+        {
+            save.pawnCurrentStep[0][0] = 55; save.pawnStatus[0][0] = PawnStatus.Running;
+            save.pawnCurrentStep[1][0] = 42; save.pawnStatus[1][0] = PawnStatus.Running;
+        });
+        Assert.True(Game.WaitTurn(StartSpace.Blue));
+        Game.Roll(1);
+        Game.Do("tap blue_pawn(Clone) 0", "wait 2");
+        Assert.Equal(PawnStatus.Home, Game.Pawn(StartSpace.Blue, 0).pawnStatus);
+        Assert.Equal(42, Game.Pawn(StartSpace.Green, 0).currentStep);
+
+        Assert.True(Game.WaitTurn(StartSpace.Blue));
+        Game.Roll(6);
+        Game.Do("tap blue_pawn(Clone) 1", "wait 2");
+        Assert.Equal(0, Game.Pawn(StartSpace.Blue, 1).currentStep);
+        Assert.Equal(PawnStatus.StartSpace, Game.Pawn(StartSpace.Green, 0).pawnStatus);
     }
 }
