@@ -45,6 +45,8 @@ public class MatchTests
         Assert.Equal(1, PlayerManager.Instance.indexCurrentPlayerStartSpace);
         Game.Do("slide Slider1 3");
         Assert.True(Game.WaitUntil(() => PlayerManager.Instance.indexCurrentPlayerStartSpace == 3));
+        Assert.True(Game.WaitUntil(() => PlayerManager.Instance.indexCurrentPlayerStartSpace != 3));
+        Assert.Equal(1, PlayerManager.Instance.indexCurrentPlayerStartSpace);
         Game.Do("key Escape");
         Assert.NotNull(Game.Obj("BackPopup"));
     }
@@ -66,20 +68,23 @@ public class MatchTests
     }
 
     [Fact]
-    public void InTheHomeColumnAPawnMovesOneStepOnABonusAndMayNotOvershoot()
+    public void InTheHomeColumnAPawnMovesOneStepOnABonusAndMayNotReachAnOwnPawnNorOvershoot()
     {
         Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 2, save =>
         {
             save.pawnCurrentStep[0][0] = 58; save.pawnStatus[0][0] = PawnStatus.Home;
+            save.pawnCurrentStep[0][1] = 59; save.pawnStatus[0][1] = PawnStatus.Home;
         });
         Assert.True(Game.WaitTurn(StartSpace.Blue));
         Game.Roll(6);
-        Assert.True(Game.Pawn(StartSpace.Blue, 0).arrow.activeSelf);
-        Game.Do("tap blue_pawn(Clone) 0", "wait 1");
-        Assert.Equal(59, Game.Pawn(StartSpace.Blue, 0).currentStep);
+        Assert.False(Game.Pawn(StartSpace.Blue, 0).arrow.activeSelf);
+        Assert.True(Game.Pawn(StartSpace.Blue, 1).arrow.activeSelf);
+        Game.Do("tap blue_pawn(Clone) 1", "wait 1");
+        Assert.Equal(60, Game.Pawn(StartSpace.Blue, 1).currentStep);
         Assert.True(Game.WaitTurn(StartSpace.Blue));
-        Game.Roll(4);
-        Assert.Equal(59, Game.Pawn(StartSpace.Blue, 0).currentStep);
+        Game.Roll(2);
+        Assert.Equal(58, Game.Pawn(StartSpace.Blue, 0).currentStep);
+        Assert.Equal(60, Game.Pawn(StartSpace.Blue, 1).currentStep);
         Assert.Equal(1, PlayerManager.Instance.indexCurrentPlayerStartSpace);
     }
 
