@@ -67,8 +67,7 @@ public static class Commands
 
     static void Show(Transform t, string indent, TextWriter output)
     {
-        Vector3 p = t.position;
-        string line = indent + t.gameObject.name + string.Format(CultureInfo.InvariantCulture, " ({0:F2}, {1:F2})", p.x, p.y);
+        string line = indent + t.gameObject.name + " " + (Vector2)t.position;
         if (t.GetComponent<Text>() is Text text) line += " \"" + text.text + "\"";
         if (t.GetComponent<TextMesh>() is TextMesh mesh) line += " \"" + mesh.text + "\"";
         Sprite sprite = t.GetComponent<Image>()?.sprite ?? t.GetComponent<SpriteRenderer>()?.sprite;

@@ -10,15 +10,7 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
 
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Host.Live())
-                    if (go.activeInHierarchy && go.GetComponent<Camera>() is Camera c) return c;
-                return null;
-            }
-        }
+        public static Camera main { get { return (Camera)FindObjectOfType(typeof(Camera)); } }
 
         // Orthographic: orthographicSize world units from the screen's middle to its top edge.
         public Vector3 ScreenToWorldPoint(Vector3 p)
