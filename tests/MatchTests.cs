@@ -196,7 +196,7 @@ public class MatchTests
     {
         Game.Start();
         Game.Do("click NewGame", "click StartGame", "wait 0.1", "click Fake", "slide Slider1 4", "slide Slider2 2");
-        Assert.True(Game.Obj("Tick").activeSelf);
+        Assert.True(Game.Get<FakeButton>("Fake").tick.activeSelf);
         Assert.All(DiceManager.Instance.listDice, d => Assert.True(d.GetComponent<DiceController>().fake));
         Assert.Equal(3, DiceManager.Instance.listDice[0].GetComponent<DiceController>().result);
         Assert.Equal(1, DiceManager.Instance.listDice[1].GetComponent<DiceController>().result);
@@ -207,7 +207,7 @@ public class MatchTests
 
         Game.Do("click Speed", "click Speed", "click Pause");
         Assert.Equal(0, Time.timeScale);
-        Assert.NotNull(Game.Obj("Tick", 0));
+        Assert.True(Game.Get<Pause>("Pause").tick.activeSelf);
         Game.Do("click Pause");
         Assert.Equal(1, Time.timeScale);
     }
