@@ -8,7 +8,7 @@ public class Pause : MonoBehaviour {
 	{
 		isPause = !isPause;
 		tick.SetActive(isPause);
-		// Toggles between 1 and 0. A different starting timeScale, such as 0.5, stays at 0.5.
-		Time.timeScale = 1 - Time.timeScale; 
+		// Stops time, then restarts it at the match's speed.
+		Time.timeScale = isPause ? 0 : Singleton<Gameplay.GameData>.Instance.Speed;
 	}
 }

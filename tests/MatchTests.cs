@@ -205,11 +205,14 @@ public class MatchTests
         Assert.True(Game.WaitUntil(() => DiceManager.Instance.dicesMovedToCenter || PlayerManager.Instance.indexCurrentPlayerStartSpace != 1));
         Assert.Equal(new[] { 3, 1 }, GameData.Instance.diceValue);
 
-        Game.Do("click Speed", "click Speed", "click Pause");
+        Game.Do("click Pause");
+        float at = Time.time;
+        Game.Do("wait 1");
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(at, Time.time);
         Assert.True(Game.Get<Pause>("Pause").tick.activeSelf);
         Game.Do("click Pause");
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(2, Time.timeScale);
     }
 
     [Fact]
