@@ -47,8 +47,8 @@ public static class Game
     }
 
     // A saved game, set up by the test and continued from the menu in a new run, with the test
-    // panel's fixed dice on. Pawns start in their start spaces.
-    public static void Continue(StartSpaceStatus[] seats, StartSpace turn, int dice, int pawns, Action<GameSaveData> setUp = null)
+    // panel's fixed dice on. Pawns start in their start spaces. Returns the PlayerPrefs file.
+    public static string Continue(StartSpaceStatus[] seats, StartSpace turn, int dice, int pawns, Action<GameSaveData> setUp = null)
     {
         string prefs = Start();
         GameSaveData save = SaveGameManager.Instance.gameSaveData;
@@ -62,6 +62,7 @@ public static class Game
         SaveGameManager.Instance.WriteGameData();
         Start(prefs);
         Do("click Continue", "click Fake");
+        return prefs;
     }
 
     public static PawnController Pawn(StartSpace side, int index) { return PlayerManager.Instance.playerControllers[(int)side].pawnControllers[index]; }

@@ -182,13 +182,18 @@ public class MatchTests
     [Fact]
     public void ContinueFinishesAMoveThatWasCutOff()
     {
-        Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 1, save =>
+        string prefs = Game.Continue(new[] { U, C, N, N }, StartSpace.Blue, 1, 1, save =>
         {
             save.pawnCurrentStep[0][0] = 12; save.pawnStatus[0][0] = PawnStatus.Running;
-            save.currentTurnPawn = 0; save.totalDiceValue = 5; save.stepOver = 2;
         });
-        Game.Do("wait 1");
-        Assert.Equal(15, Game.Pawn(StartSpace.Blue, 0).currentStep);
+        Assert.True(Game.WaitTurn(StartSpace.Blue));
+        Game.Roll(5);
+        Game.Do("tap blue_pawn(Clone) 0", "wait 0.2");
+        Assert.InRange(Game.Pawn(StartSpace.Blue, 0).currentStep, 13, 16);
+
+        Game.Start(prefs);
+        Game.Do("click Continue", "wait 0.1");
+        Assert.True(Game.WaitUntil(() => Game.Pawn(StartSpace.Blue, 0).currentStep == 17, 10));
     }
 
     [Fact]

@@ -658,6 +658,8 @@ public class PawnController : MonoBehaviour
 
 					Singleton<SaveGameManager>.Instance.gameSaveData.currentTurnPawn = id;
 
+					Singleton<SaveGameManager>.Instance.WriteGameData();
+
 					Moving(moveStep);
 
                 }    
