@@ -22,7 +22,12 @@ public static class Commands
             case "click":
                 input = () =>
                 {
-                    if (Host.Find(name, index)?.GetComponent<Button>() is Button button) button.onClick.Invoke();
+                    // An open popup covers the screen: only its own buttons can be pressed.
+                    Button button = Host.Find(name, index)?.GetComponent<Button>();
+                    Component popup = (Component)UnityEngine.Object.FindObjectOfType(typeof(Gameplay.PopupController));
+                    if (button != null && popup != null && !Inside(button.transform, popup.transform))
+                        output.WriteLine("the open " + popup.name + " covers " + name);
+                    else if (button != null) button.onClick.Invoke();
                     else output.WriteLine("no active button " + name + " " + index);
                 };
                 break;
@@ -63,6 +68,12 @@ public static class Commands
                 break;
         }
         Host.Frame(FrameTime, input);
+    }
+
+    static bool Inside(Transform t, Transform popup)
+    {
+        for (; t != null; t = t.parent) if (t == popup) return true;
+        return false;
     }
 
     static void Show(Transform t, string indent, TextWriter output)

@@ -144,8 +144,9 @@ public static class Scenes
         OnClick(Clickable<CloseButtonController>("BackClose", back.gameObject).gameObject, back.Close);
 
         SpeedButtonController speed = Clickable<SpeedButtonController>("Speed");
-        speed.gameObject.AddComponent<Image>();
-        Set(speed, "sprites", new[] { Art("speed_1x"), Art("speed_2x"), Art("speed_3x") });
+        Sprite[] speeds = { Art("speed_1x"), Art("speed_2x"), Art("speed_3x") };
+        speed.gameObject.AddComponent<Image>().sprite = speeds[1];
+        Set(speed, "sprites", speeds);
 
         EndgamePopupController endgame = manager.endgamePopupController = Obj("EndgamePopup", null, false).AddComponent<EndgamePopupController>();
         endgame.endgameText = Obj("EndgameText", endgame.gameObject).AddComponent<Text>();

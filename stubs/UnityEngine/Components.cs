@@ -1,12 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): the built-in components the game touches. Nothing is
-// drawn or heard; they keep the values the game sets, and the camera maps screen and world points.
+// drawn or heard; they keep the values the game sets, the camera maps screen and world points, and
+// a sound that plays prints "[sound] " and its object's name.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
 
@@ -83,7 +83,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = true; System.Console.WriteLine("[sound] " + name); }
         public void Stop() { isPlaying = false; }
     }
 

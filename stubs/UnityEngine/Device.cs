@@ -72,7 +72,6 @@ namespace UnityEngine
         // Where the preferences are kept; setting it reads that file. Unset, they live in memory.
         public static string FilePath
         {
-            get { return file; }
             set
             {
                 file = value;
