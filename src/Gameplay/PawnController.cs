@@ -723,8 +723,7 @@ public class PawnController : MonoBehaviour
 
 
     /// <summary>
-    /// Sets facing from side and world position. Because the WorldStep &gt;= 13 check comes first,
-    /// the &gt;= 41 branch is never reached.
+    /// Sets facing from side and world position: left from world step 13 to 40, right from 41.
     /// </summary>
     private void Redirected()
 
@@ -758,7 +757,7 @@ public class PawnController : MonoBehaviour
 
 
 
-            if(WorldStep >= 13)
+            if(WorldStep >= 13 && WorldStep < 41)
 
             {
 
