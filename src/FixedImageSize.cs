@@ -32,10 +32,10 @@ public class FixedImageSize : MonoBehaviour
 
 	private void Progress ()
 	{
-		// Measured once, at whatever scale the sprite has at that moment. Later runs reuse that
-		// value.
+		// Measured once, at unit scale as in SetNativeSize. Later runs reuse that value.
 		if( originSize == Vector2.zero )
 		{
+			transform.localScale = Vector2.one;
 			originSize = GetOriginSize();
 		}
 

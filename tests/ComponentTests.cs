@@ -37,6 +37,12 @@ public class ComponentTests
         sized.size = new Vector2(50, 200);
         sized.OnDrawGizmosSelected();
         Game.Near(new Vector3(0.5f, 2, 0), sized.transform.localScale);
+        // A scene load brings the object back at the scale already applied: the size stays.
+        FixedImageSize loaded = Made<FixedImageSize>(Square);
+        loaded.transform.localScale = sized.transform.localScale;
+        loaded.size = sized.size;
+        loaded.OnDrawGizmosSelected();
+        Game.Near(new Vector3(0.5f, 2, 0), loaded.transform.localScale);
 
         Screen.width = 1024; Screen.height = 768;
         try
