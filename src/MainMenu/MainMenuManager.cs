@@ -11,7 +11,7 @@ namespace MainMenu{
 	void Awake () {
 		GetFromPlayerPref();
 		// Keeps the screen awake and restores normal time in case a previous scene paused it.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Time.timeScale = 1;
 		
 		SA_Singleton<AndroidGoogleAnalytics>.Instance.StartTracking();
