@@ -117,13 +117,13 @@ namespace Gameplay
 
             // Wraps over 4 sides and skips empty or won ones. If every side is empty or has won,
             // this loop never ends.
-            indexCurrentPlayerStartSpace = (indexCurrentPlayerStartSpace + 1) % 4;
+            indexCurrentPlayerStartSpace = (indexCurrentPlayerStartSpace + 1) % Singleton<Parameter.GameBoardParameter>.Instance.GetNumberOfStartSpace();
 
             while(HaveNoPlayerHere() || PlayerWon())
 
             {
 
-                indexCurrentPlayerStartSpace = (indexCurrentPlayerStartSpace + 1) % 4;
+                indexCurrentPlayerStartSpace = (indexCurrentPlayerStartSpace + 1) % Singleton<Parameter.GameBoardParameter>.Instance.GetNumberOfStartSpace();
 
             }
 

@@ -160,9 +160,7 @@ namespace Parameter
 
             pathPositions[55] = new Vector2(-0.0f, -3.23f);
 
-            // The literal 56 equals stepPerStartSpace * numberOfStartSpace and has to follow those
-            // fields if they change.
-            for (int i = 0; i < 56; i++)
+            for (int i = 0; i < GetTotalStepPath(); i++)
                 pathPositions[i] *= Config.Instance.GetGameScale();
         }
     
