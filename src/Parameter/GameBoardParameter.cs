@@ -333,9 +333,7 @@ namespace Parameter
                 return Vector2.zero;
             }
 
-            Vector2 position = Vector2.zero;
-            position = pawnPositions[(int)startSpace][pawnId];
-            return position;
+            return pawnPositions[(int)startSpace][pawnId];
         }
 
         /// <summary>
@@ -363,11 +361,8 @@ namespace Parameter
         /// </summary>
         public int ConvertPawnStepToWorldStep(PawnController pawn)
         {
-            int step = 0;
-            StartSpace startSpace = pawn.startSpace;
-            step = pawn.currentStep + (int)startSpace * stepPerStartSpace;
-            int totalStep = GetTotalStepPath();
-            step = step % totalStep;
+            int step = pawn.currentStep + (int)pawn.startSpace * stepPerStartSpace;
+            step = step % GetTotalStepPath();
             return step;
         }
 
@@ -381,11 +376,9 @@ namespace Parameter
         /// <summary>
         /// This does not wrap: world step 6 for start space 3 gives 6 - 42 = -36, not 20.
         /// </summary>
-        public int ConvertWorldStepToPawnStep(int step, StartSpace StartSpace)
+        public int ConvertWorldStepToPawnStep(int step, StartSpace startSpace)
         {
-            int pawnStep = 0;
-            pawnStep = step - (int)StartSpace * stepPerStartSpace;
-            return pawnStep;
+            return step - (int)startSpace * stepPerStartSpace;
         }
 
         /// <summary>
