@@ -37,7 +37,7 @@ public class Config : Singleton<Config>
 	#endregion
 
 	#region Class
-	public Config() : base()
+	public Config()
 	{
 		ReadConfigData();
 		// Aspect ratio relative to 9:16 (0.5625): 1080x1920 gives 1.0, and 1080x2160 gives about

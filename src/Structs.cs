@@ -3,12 +3,6 @@ using UnityEngine;
 public class Structs : Singleton<Structs>
 {
 
-	public Structs()
-		: base()
-	{
-
-	}
-
 	/// <summary>
 	/// 0 to 3 map to Blue, Green, Red, Yellow; 4 and any other index give Center.
 	/// </summary>
