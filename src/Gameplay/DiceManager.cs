@@ -207,9 +207,9 @@ namespace Gameplay
             listDice[idDice].transform.DOKill();
 
             Sequence seq = DOTween.Sequence();
-            // Minus minus one adds the offset: die 0 overshoots to 0.5 left of target, die 1 to
+            // The offset grows with the die's id: die 0 overshoots to 0.5 left of target, die 1 to
             // 0.3 right, while growing 2.5 times.
-            seq.Append(listDice[idDice].transform.DOMove(v2Target - -1 * idDice * new Vector2(0.8f, 0) - new Vector2(0.5f, 0), 1).SetEase(Ease.InOutSine));//position
+            seq.Append(listDice[idDice].transform.DOMove(v2Target + idDice * new Vector2(0.8f, 0) - new Vector2(0.5f, 0), 1).SetEase(Ease.InOutSine));//position
             seq.Join(listDice[idDice].transform.DOScale(2.5f * scaleCenter, 1.5f).SetEase(Ease.InOutSine));//scale
 
             // After a 1.5s hold at the large size, the die settles back to its slot and normal
