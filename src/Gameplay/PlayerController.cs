@@ -445,7 +445,7 @@ namespace Gameplay
 
         {
 
-            bool haveNoMove = true;
+            bool canMove = true;
 
 
 
@@ -461,7 +461,7 @@ namespace Gameplay
 
 					{
 
-						haveNoMove = false;
+						canMove = false;
 
 						break;
 
@@ -473,7 +473,7 @@ namespace Gameplay
 
 
 
-            return haveNoMove;
+            return canMove;
 
         }
 
@@ -483,7 +483,7 @@ namespace Gameplay
 
         {
 
-            bool haveNoMove = true;
+            bool canMove = true;
 
 
 
@@ -499,7 +499,7 @@ namespace Gameplay
 
 					{
 
-						haveNoMove = false;
+						canMove = false;
 
 						break;
 
@@ -511,7 +511,7 @@ namespace Gameplay
 
 
 
-            return haveNoMove;
+            return canMove;
 
         }
 
@@ -525,7 +525,7 @@ namespace Gameplay
 
         {
 
-			bool haveNoMove = true;
+			bool canMove = true;
 
 
 
@@ -545,7 +545,7 @@ namespace Gameplay
 
 						{
 
-							haveNoMove = false;
+							canMove = false;
 
 							break;
 
@@ -553,7 +553,7 @@ namespace Gameplay
 
 					}
 
-					if (!haveNoMove)
+					if (!canMove)
 
 					{
 
@@ -569,13 +569,13 @@ namespace Gameplay
 
 			{
 
-				haveNoMove = false;
+				canMove = false;
 
 			}
 
 
 
-			return haveNoMove;
+			return canMove;
 
 		}
 
@@ -590,7 +590,7 @@ namespace Gameplay
 
         {
 
-            bool haveNoMove = true;
+            bool canMove = true;
 
 
 
@@ -616,7 +616,7 @@ namespace Gameplay
 
 						{
 
-							haveNoMove = false;
+							canMove = false;
 
 							break;
 
@@ -624,7 +624,7 @@ namespace Gameplay
 
 					}
 
-                    if (!haveNoMove || pawn.currentStep + i >= totalStepPath - 1)
+                    if (!canMove || pawn.currentStep + i >= totalStepPath - 1)
 
                     {
 
@@ -638,7 +638,7 @@ namespace Gameplay
 
 				// check va cham tren home
 
-				if (haveNoMove)
+				if (canMove)
 
 				{
 
@@ -654,7 +654,7 @@ namespace Gameplay
 
 							{
 
-								haveNoMove = false;
+								canMove = false;
 
 								break;
 
@@ -662,7 +662,7 @@ namespace Gameplay
 
 						}
 
-						if (!haveNoMove)
+						if (!canMove)
 
 						{
 
@@ -680,13 +680,13 @@ namespace Gameplay
 
             {
 
-                haveNoMove = false;
+                canMove = false;
 
             }
 
 
 
-            return haveNoMove;
+            return canMove;
 
         } 
 
