@@ -12,7 +12,7 @@ namespace Gameplay
         bool autoDice;
         bool autoSelect = false;
 
-        public int playerWinRate;
+        public int playerWinCount;
 
         public bool IsGameOver { get; set; }
 
@@ -165,7 +165,7 @@ namespace Gameplay
         // =============================== private methods ======================================
         void InitStartSpaceWinNo()
         {
-            this.playerWinRate = 0;
+            this.playerWinCount = 0;
         }
 
         /// <summary>

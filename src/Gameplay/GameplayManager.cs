@@ -113,7 +113,7 @@ namespace Gameplay
             Time.timeScale = 1;
 
             Singleton<GameData>.Instance.IsGameOver = true;
-            Singleton<GameData>.Instance.playerWinRate ++;
+            Singleton<GameData>.Instance.playerWinCount ++;
             // The cast stores the StartSpace index, keeping finishing order.
             Singleton<GameData>.Instance.listPlayerWinNo.Add((int)startSpace);
             
